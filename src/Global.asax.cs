@@ -1,0 +1,61 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+
+
+namespace ProductRegistration
+{
+	public partial class Global : System.Web.HttpApplication
+	{
+		public Global()
+		{
+			components = null;
+			InitializeComponent();
+		}	
+		
+		/// <summary>
+		/// ASP.NET binds these handlers by name; all are empty, so nothing runs at application or
+		/// session start, per request, on error or at end.
+		/// </summary>
+		protected void Application_Start(Object sender, EventArgs e)
+		{
+
+		}
+	
+		protected void Session_Start(Object sender, EventArgs e)
+		{
+
+		}
+
+		protected void Application_BeginRequest(Object sender, EventArgs e)
+		{
+
+		}
+
+		protected void Application_EndRequest(Object sender, EventArgs e)
+		{
+
+		}
+
+		protected void Application_AuthenticateRequest(Object sender, EventArgs e)
+		{
+
+		}
+
+		protected void Application_Error(Object sender, EventArgs e)
+		{
+
+		}
+
+		protected void Session_End(Object sender, EventArgs e)
+		{
+
+		}
+
+		protected void Application_End(Object sender, EventArgs e)
+		{
+
+		}
+				
+	}
+}
