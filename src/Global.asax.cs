@@ -7,6 +7,11 @@ namespace ProductRegistration
 {
 	public partial class Global : System.Web.HttpApplication
 	{
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.IContainer components = null;
+
 		public Global()
 		{
 			components = null;
@@ -57,5 +62,15 @@ namespace ProductRegistration
 
 		}
 				
+		#region Web Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.components = new System.ComponentModel.Container();
+		}
+		#endregion
 	}
 }

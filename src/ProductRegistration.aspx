@@ -1,0 +1,1 @@
+<%@ Page language="c#" Codebehind="ProductRegistration.aspx.cs" AutoEventWireup="false" Inherits="ProductRegistration.ProductRegistration" %>
