@@ -19,7 +19,7 @@ namespace ProductRegistration
             // Only the first line of the body is read; an empty body gives null and parsing below
             // then throws.
             string strRegistration = reader.ReadLine();
-            Response.ContentType = "text/text";
+            Response.ContentType = "text/plain";
 
             XmlDocument xmlRegistration = new XmlDocument();
             // With no resolver, DTDs or external entities in the posted XML are not fetched.

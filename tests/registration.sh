@@ -21,15 +21,15 @@ check()
 	if [[ $got == $2 ]]; then
 		echo "pass: $1"; passed=$((passed + 1))
 	else
-		echo "FAIL: $1: ${got: -300}"; failed=$((failed + 1))
+		echo "FAIL: $1: $(tail -c 300 <<< "$got")"; failed=$((failed + 1))
 	fi
 }
 
 fields='<FirstName>Ann</FirstName><LastName>Lee</LastName><CompanyName>Acme</CompanyName><Address>1 Main St</Address><AptSuite>2</AptSuite><City>Springfield</City><State>IL</State><Zip>62701</Zip><Country>US</Country><PhoneAreaCode>217</PhoneAreaCode><Phone>5550100</Phone>'
 full="<Registration>$fields<EMail>ann@example.com</EMail></Registration>"
 encoded=$(sed 's/</\&lt;/g; s/>/\&gt;/g' <<< "$full")
-check "full registration" 'Thank-you for registering!|200|text/text' "$full"
-check "entity-encoded registration" 'Thank-you for registering!|200|text/text' "$encoded"
+check "full registration" 'Thank-you for registering!|200|text/plain' "$full"
+check "entity-encoded registration" 'Thank-you for registering!|200|text/plain' "$encoded"
 check "registration missing EMail" '!(*Thank-you for registering!*)|[45]??|*' "<Registration>$fields</Registration>"
 
 echo "$passed passed, $failed failed"
