@@ -40,7 +40,7 @@ namespace ProductRegistration
             string strState = xmlRegistration.SelectSingleNode("Registration/State").InnerText;
             string strZip = xmlRegistration.SelectSingleNode("Registration/Zip").InnerText;
             string strCountry = xmlRegistration.SelectSingleNode("Registration/Country").InnerText;
-            string strPhoneCtryCode = xmlRegistration.SelectSingleNode("Registration/PhoneAreaCode").InnerText;
+            string strPhoneAreaCode = xmlRegistration.SelectSingleNode("Registration/PhoneAreaCode").InnerText;
             string strPhone = xmlRegistration.SelectSingleNode("Registration/Phone").InnerText;
             string strEmail = xmlRegistration.SelectSingleNode("Registration/EMail").InnerText;
  
