@@ -14,7 +14,6 @@ namespace ProductRegistration
 
 		public Global()
 		{
-			components = null;
 			InitializeComponent();
 		}	
 		
